@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+
+namespace Image360
+{
+    public abstract partial class ProBase
+    {
+        public static int ShowWidth = 0;
+        public static int ShowHeight = 0;
+        public static string SyetemAddress;
+        public static int picNumber = 0;
+        public static int picWidth = 0;
+        public static int picHeight = 0;
+
+        public ProBase()
+        {
+        }
+
+        /// <summary>
+        /// 转换字符串成为路径和大小(格式：路径|宽,高)
+        /// </summary>
+        /// <param name="str">转换的字符串</param>
+        /// <param name="Width">宽</param>
+        /// <param name="Height">高</param>
+        /// <returns>返回路径</returns>
+        public static string FilePath(string str, ref int Width, ref int Height)
+        {
+            string filestr = "";
+            int vv = str.IndexOf("|");
+            // A "|" at index 0 does not count, so the whole text comes back as the path;
+            // "a.jpg|800,600" gives "a.jpg", 800 and 600.
+            if (vv > 0)
+            {
+                filestr = str.Substring(0, vv);
+                // Parse errors are swallowed, and Width can already be set when Height fails to
+                // parse.
+                try
+                {
+                    str = str.Remove(0, vv + 1);
+                    int vv1 = str.IndexOf(",");
+                    // Without a comma after the first character, Width and Height keep their
+                    // incoming values.
+                    if (vv1 > 0)
+                    {
+                        Width = int.Parse(str.Substring(0, vv1));
+                        Height = int.Parse(str.Remove(0, vv1 + 1));
+                    }
+                }
+                catch
+                {
+                }
+            }
+            else
+            {
+                filestr = str;
+            }
+            return filestr;
+        }
+
+    }
+}
