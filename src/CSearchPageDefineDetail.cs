@@ -203,9 +203,7 @@ public class CSearchPageDefineDetail
             GetMethod2="";
         }
 
-        // SeqID is read from the "Step" column, but GetValueFromAttribute writes it to "SeqID".
-        // The source row therefore needs a Step column.
-        string strTemp=Convert.ToString(drv["Step"]);
+        string strTemp=Convert.ToString(drv["SeqID"]);
         if (strTemp == null || strTemp.Length == 0)
         {
             SeqID = 1;
@@ -276,7 +274,7 @@ public class CSearchPageDefineDetail
             GetMethod2 = "";
         }
 
-        string strTemp=Convert.ToString(drv["Step"]);
+        string strTemp=Convert.ToString(drv["SeqID"]);
         if (strTemp == null || strTemp.Length == 0)
         {
             SeqID = 1;
@@ -324,9 +322,7 @@ public class CSearchPageDefineDetail
     }
 
     /// <summary>
-    /// Writes the fields back to a row. The method columns are named "GetMothod" and "GetMothod2"
-    /// here, while loading reads "GetMethod" and "GetMethod2". Both spellings must exist in the
-    /// table, or the indexer throws.
+    /// Writes the fields back to a row, into the same columns that loading reads.
     /// </summary>
     public void GetValueFromAttribute(DataRowView drv)
     {
@@ -341,13 +337,13 @@ public class CSearchPageDefineDetail
         drv["ColEndTagOffset"] = ColEndTagOffset;
         drv["ColEndTagNeedDelete"] = ColEndTagNeedDelete;
         drv["ColNeedDelete"] = ColNeedDelete;
-        drv["GetMothod"] = GetMethod;
+        drv["GetMethod"] = GetMethod;
 
-        drv["GetMothod2"] = GetMethod2;
+        drv["GetMethod2"] = GetMethod2;
     }
 
     /// <summary>
-    /// Same column list as the DataRowView overload, including the "GetMothod" names.
+    /// Same column list as the DataRowView overload.
     /// </summary>
     public void GetValueFromAttribute(DataRow drv)
     {
@@ -362,8 +358,8 @@ public class CSearchPageDefineDetail
         drv["ColEndTagOffset"] = ColEndTagOffset;
         drv["ColEndTagNeedDelete"] = ColEndTagNeedDelete;
         drv["ColNeedDelete"] = ColNeedDelete;
-        drv["GetMothod"] = GetMethod;
+        drv["GetMethod"] = GetMethod;
 
-        drv["GetMothod2"] = GetMethod2;
+        drv["GetMethod2"] = GetMethod2;
     }
 }
