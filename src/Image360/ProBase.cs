@@ -33,8 +33,7 @@ namespace Image360
             if (vv > 0)
             {
                 filestr = str.Substring(0, vv);
-                // Parse errors are swallowed, and Width can already be set when Height fails to
-                // parse.
+                // Parse errors are swallowed; Width and Height are then both left as they came in.
                 try
                 {
                     str = str.Remove(0, vv + 1);
@@ -43,8 +42,9 @@ namespace Image360
                     // incoming values.
                     if (vv1 > 0)
                     {
-                        Width = int.Parse(str.Substring(0, vv1));
+                        int width = int.Parse(str.Substring(0, vv1));
                         Height = int.Parse(str.Remove(0, vv1 + 1));
+                        Width = width;
                     }
                 }
                 catch
