@@ -27,23 +27,23 @@ namespace Image360
         public static string FilePath(string str, ref int Width, ref int Height)
         {
             string filestr = "";
-            int vv = str.IndexOf("|");
+            int barIndex = str.IndexOf("|");
             // A "|" at index 0 does not count, so the whole text comes back as the path;
             // "a.jpg|800,600" gives "a.jpg", 800 and 600.
-            if (vv > 0)
+            if (barIndex > 0)
             {
-                filestr = str.Substring(0, vv);
+                filestr = str.Substring(0, barIndex);
                 // Parse errors are swallowed; Width and Height are then both left as they came in.
                 try
                 {
-                    str = str.Remove(0, vv + 1);
-                    int vv1 = str.IndexOf(",");
+                    str = str.Remove(0, barIndex + 1);
+                    int commaIndex = str.IndexOf(",");
                     // Without a comma after the first character, Width and Height keep their
                     // incoming values.
-                    if (vv1 > 0)
+                    if (commaIndex > 0)
                     {
-                        int width = int.Parse(str.Substring(0, vv1));
-                        Height = int.Parse(str.Remove(0, vv1 + 1));
+                        int width = int.Parse(str.Substring(0, commaIndex));
+                        Height = int.Parse(str.Remove(0, commaIndex + 1));
                         Width = width;
                     }
                 }
