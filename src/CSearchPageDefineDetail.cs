@@ -57,13 +57,13 @@ public class CSearchPageDefineDetail
     /// suffix, city/province suffix, then the "供应"/"采购"/"求购" prefix. The first hit wins, so text
     /// that parses as a date is never tested further.
     /// </summary>
-    public string GuessColumnName(string strSowText,ref string Remarks)
+    public string GuessColumnName(string strShowText,ref string Remarks)
     {
         try
         {
             // The result is discarded, because only whether parsing throws matters. Parsing
             // depends on the current culture.
-            Convert.ToDateTime(strSowText);
+            Convert.ToDateTime(strShowText);
             Remarks = "时间";
             return "oprTime";
         }
@@ -74,23 +74,23 @@ public class CSearchPageDefineDetail
 
         // The length must be over 4, so a bare suffix with little text before it does not count.
         // For example "某某有限公司" (6 chars) matches.
-        if(strSowText.Length>4)
-            if (strSowText.Substring(strSowText.Length-2, 2) == "公司")
+        if(strShowText.Length>4)
+            if (strShowText.Substring(strShowText.Length-2, 2) == "公司")
             {
                 Remarks = "公司名称";
                 return "CompanyName";
             }
 
         // The length must be over 2, so a single name character plus "市" is not taken as a city.
-        if(strSowText.Length>2)
-            if (strSowText.Substring(strSowText.Length-1, 1) == "市" || strSowText.Substring(strSowText.Length-1, 1) == "省")
+        if(strShowText.Length>2)
+            if (strShowText.Substring(strShowText.Length-1, 1) == "市" || strShowText.Substring(strShowText.Length-1, 1) == "省")
             {
                 Remarks = "城市";
                 return "City";
             }
 
-        if(strSowText.Length>4)
-            if (strSowText.Substring(0, 2) == "供应" || strSowText.Substring(0, 2) == "采购" || strSowText.Substring(0, 2) == "求购")
+        if(strShowText.Length>4)
+            if (strShowText.Substring(0, 2) == "供应" || strShowText.Substring(0, 2) == "采购" || strShowText.Substring(0, 2) == "求购")
             {
                 Remarks = "产品名称";
                 return "PrdName";
